@@ -1,0 +1,20 @@
+CREATE TABLE Employees (
+EmployeeId INT PRIMARY KEY,
+FirstName NVARCHAR(10),
+LastName NVARCHAR(20),
+HireDate DATETIME,
+BirthDate DATETIME,
+Address NVARCHAR(60),
+Country NVARCHAR(15),
+HomePhone NVARCHAR(24),
+Title NVARCHAR(30),
+TitleOfCourtesy NVARCHAR(25),
+City NVARCHAR(15),
+Region NVARCHAR(15),
+PostalCode NVARCHAR(10),
+Extension NVARCHAR(4),
+Photo IMAGE,
+Notes NTEXT,
+ReportsTo INT,
+PhotoPath NVARCHAR(255)
+);
