@@ -9,13 +9,13 @@ namespace SelbeTor.InMemoryDatabase
 {
     public class InMemoryDataSource
     {
-        private static List<Employee> _Employees;
+        private static List<Employee> _employees;
         private static DataSet _dataSet;
         public static List<Employee> Employees
         {
             get
             {
-                if (_Employees == null)
+                if (_employees == null)
                 {
                     var query = from DataRow x in DataSet.Tables["Employee"].Rows
                                 select new Employee()
@@ -39,9 +39,9 @@ namespace SelbeTor.InMemoryDatabase
                                     ReportsTo = x.Field<int>("ReportsTo"),
                                     PhotoPath = x.Field<string>("PhotoPath"),
                                 };
-                    _Employees = query.ToList<Employee>();
+                    _employees = query.ToList<Employee>();
                 }
-                return _Employees;
+                return _employees;
             }
         }
         public static void EmployeeUpdateInMemory(Employee newEmployee)

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using SelbeTor.DataContainers;
 using SelbeTor.DataAccess.Model.IDataAccess;
-using SqlClientDataAccessImpL = SelbeTor.DataAccess.Model.SqlClientDataAccess;
+using SqlClientDataAccessImpl = SelbeTor.DataAccess.Model.SqlClientDataAccess;
 
 namespace SelbeTor.DataAccess.Model.ProxyDataAccess
 {
@@ -16,7 +16,7 @@ namespace SelbeTor.DataAccess.Model.ProxyDataAccess
 
         public EmployeeDAO()
         {
-            _currentDAO = new SqlClientDataAccessImpL.EmployeeDAO();
+            _currentDAO = new SqlClientDataAccessImpl.EmployeeDAO();
         }
 
         public int CreateNewEmployee(Employee newEmployee)
